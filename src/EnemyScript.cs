@@ -348,7 +348,7 @@ public class EnemyScript : Movable
             currentDist++;
 
             int[] temp = new int[3];
-            temp[0] = CheckRight(currentDist, x + 1, y);
+            temp[0] = CheckUp(currentDist, x, y + 1);
             temp[1] = CheckDown(currentDist, x, y - 1);
             temp[2] = CheckLeft(currentDist, x - 1, y);
 

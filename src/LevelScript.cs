@@ -72,8 +72,10 @@ public class LevelScript : MonoBehaviour
         Invoke("SpawnRobberOrange", 9.0f);
         Invoke("SpawnProfessor", 12.0f);
 
-        // Reset so the lose screen counts captures from this play only.
+        // Reset so the lose screen and the win check count this play's thieves only.
         PlayerPrefs.SetInt("thievesLeft", 4);
+        enemies.Clear();
+        hasSpawnedAllEnemies = false;
 
         System.GC.Collect();
     }
