@@ -390,11 +390,11 @@ public class EnemyScript : Movable
 
     public void Capture()
     {
-        // Removed before counting so the count in PlayerPrefs and the win check reflect this
-        // capture.
+        // Removed before counting so the win check reflects this capture.
         LevelScript.enemies.Remove(this);
 
-        PlayerPrefs.SetInt("thievesLeft", LevelScript.enemies.Count);
+        // Lowered by one, not set to the count, so thieves not yet spawned stay counted as left.
+        PlayerPrefs.SetInt("thievesLeft", PlayerPrefs.GetInt("thievesLeft") - 1);
 
         // Win needs all four spawned, otherwise catching early thieves before the last spawn would
         // win.
