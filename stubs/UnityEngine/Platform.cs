@@ -48,11 +48,9 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string trigger;
-
         public void SetTrigger(string name)
         {
-            trigger = name;
+            // Nothing is drawn here, so a trigger has no animation to start.
         }
     }
 
