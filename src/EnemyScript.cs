@@ -376,8 +376,7 @@ public class EnemyScript : Movable
         // The thief steals any coin on its new tile, which can end the game through PickUp.
         if (currentTile.HasCoin())
         {
-            GameObject temp = LevelScript.coins[currentTile.xIndex, currentTile.yIndex];
-            temp.GetComponent<CoinScript>().PickUp();
+            LevelScript.coins[currentTile.xIndex, currentTile.yIndex].GetComponent<CoinScript>().PickUp();
             GetComponent<AudioSource>().PlayOneShot(coinClip);
         }
     }

@@ -162,7 +162,7 @@ public class LevelScript : MonoBehaviour
 
     void LoadPlayer()
     {
-        GameObject spillerGameObj = Instantiate(playerPrefab);
+        Instantiate(playerPrefab);
     }
 
     void LoadCoins()
