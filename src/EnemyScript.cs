@@ -94,12 +94,12 @@ public class EnemyScript : Movable
         {
             // Random -1 or +1: when aligned on this axis, picks either side at random and tries
             // the other if blocked.
-            int temp = (Random.Range(0, 2) * 2) - 1;
-            walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex + temp, currentTile.yIndex], zPos);
+            int side = (Random.Range(0, 2) * 2) - 1;
+            walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex + side, currentTile.yIndex], zPos);
 
             if (!walkCheck)
             {
-                walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex + -temp, currentTile.yIndex], zPos);
+                walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex - side, currentTile.yIndex], zPos);
             }
             CheckContent();
         }   
@@ -129,12 +129,12 @@ public class EnemyScript : Movable
         }
         else if (playerDistanceY == 0)
         {
-            int temp = (Random.Range(0, 2) * 2) - 1;
-            walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex, currentTile.yIndex + temp], zPos);
+            int side = (Random.Range(0, 2) * 2) - 1;
+            walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex, currentTile.yIndex + side], zPos);
 
             if (!walkCheck)
             {
-                walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex, currentTile.yIndex - temp], zPos);
+                walkCheck = TryMoveTo(LevelScript.tiles[currentTile.xIndex, currentTile.yIndex - side], zPos);
             }
             CheckContent();
         }
@@ -159,13 +159,13 @@ public class EnemyScript : Movable
         int shortestDistance = maxDistance;
 
         // where 0 means no direction found, 1 is up, 2 is right, 3 is down and 4 is left.
-        int optinalDirection = 0;
+        int optimalDirection = 0;
 
         // "Up" here means y+1, which is lower on screen since yPos is yIndex * -50.
         int upDist = CheckUp(1, x, y + 1);
         if (upDist < shortestDistance)
         {
-            optinalDirection = 1;
+            optimalDirection = 1;
             shortestDistance = upDist;
         }
 
@@ -173,7 +173,7 @@ public class EnemyScript : Movable
         if (rightDist < shortestDistance)
         {
             
-            optinalDirection = 2;
+            optimalDirection = 2;
             shortestDistance = rightDist;
         }
 
@@ -181,7 +181,7 @@ public class EnemyScript : Movable
         if (downDist < shortestDistance)
         {
             
-            optinalDirection = 3;
+            optimalDirection = 3;
             shortestDistance = downDist;
         }
 
@@ -189,13 +189,13 @@ public class EnemyScript : Movable
         if (leftDist < shortestDistance)
         {
            
-            optinalDirection = 4;
+            optimalDirection = 4;
             shortestDistance = leftDist;
         }
 
         Animator mAnimator = GetComponent<Animator>();
 
-        switch (optinalDirection)
+        switch (optimalDirection)
         {
             case 1:
                 mAnimator.SetTrigger("PlayerDown");
