@@ -252,10 +252,10 @@ public class EnemyScript : Movable
 
             currentDist++;
 
-            int[] temp = new int[3];
-            temp[0] = CheckUp(currentDist, x, y + 1);
-            temp[1] = CheckRight(currentDist, x + 1, y);
-            temp[2] = CheckLeft(currentDist, x - 1, y);
+            int[] distances = new int[3];
+            distances[0] = CheckUp(currentDist, x, y + 1);
+            distances[1] = CheckRight(currentDist, x + 1, y);
+            distances[2] = CheckLeft(currentDist, x - 1, y);
 
             // Starts at maxDistance, while the other three Check methods start at maxDistance+1;
             // either way results of maxDistance or more are rejected by FindPath.
@@ -263,7 +263,7 @@ public class EnemyScript : Movable
 
             for (int i = 0; i < 3; i++)
             {
-                if (temp[i] < smallest) { smallest = temp[i]; }
+                if (distances[i] < smallest) { smallest = distances[i]; }
             }
 
             return smallest;
@@ -285,16 +285,16 @@ public class EnemyScript : Movable
 
             currentDist++;
 
-            int[] temp = new int[3];
-            temp[0] = CheckUp(currentDist, x, y + 1);
-            temp[1] = CheckRight(currentDist, x + 1, y);
-            temp[2] = CheckDown(currentDist, x, y - 1);
+            int[] distances = new int[3];
+            distances[0] = CheckUp(currentDist, x, y + 1);
+            distances[1] = CheckRight(currentDist, x + 1, y);
+            distances[2] = CheckDown(currentDist, x, y - 1);
 
             int smallest = (maxDistance + 1);
 
             for (int i = 0; i < 3; i++)
             {
-                if (temp[i] < smallest) { smallest = temp[i]; }
+                if (distances[i] < smallest) { smallest = distances[i]; }
             }
 
             return smallest;
@@ -316,16 +316,16 @@ public class EnemyScript : Movable
 
             currentDist++;
 
-            int[] temp = new int[3];
-            temp[0] = CheckRight(currentDist, x + 1, y);
-            temp[1] = CheckDown(currentDist, x, y - 1);
-            temp[2] = CheckLeft(currentDist, x - 1, y);
+            int[] distances = new int[3];
+            distances[0] = CheckRight(currentDist, x + 1, y);
+            distances[1] = CheckDown(currentDist, x, y - 1);
+            distances[2] = CheckLeft(currentDist, x - 1, y);
 
             int smallest = (maxDistance + 1);
 
             for (int i = 0; i < 3; i++)
             {
-                if (temp[i] < smallest) { smallest = temp[i]; }
+                if (distances[i] < smallest) { smallest = distances[i]; }
             }
 
             return smallest;
@@ -347,16 +347,16 @@ public class EnemyScript : Movable
 
             currentDist++;
 
-            int[] temp = new int[3];
-            temp[0] = CheckUp(currentDist, x, y + 1);
-            temp[1] = CheckDown(currentDist, x, y - 1);
-            temp[2] = CheckLeft(currentDist, x - 1, y);
+            int[] distances = new int[3];
+            distances[0] = CheckUp(currentDist, x, y + 1);
+            distances[1] = CheckDown(currentDist, x, y - 1);
+            distances[2] = CheckLeft(currentDist, x - 1, y);
 
             int smallest = (maxDistance + 1);
 
             for (int i = 0; i < 3; i++)
             {
-                if (temp[i] < smallest) { smallest = temp[i]; }
+                if (distances[i] < smallest) { smallest = distances[i]; }
             }
 
             return smallest;

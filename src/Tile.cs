@@ -8,7 +8,7 @@ public class Tile
     public bool isWalkable;
 
     /// <summary>
-    /// Never used by the shown code.
+    /// Not used by any script.
     /// </summary>
     public List<Tile> currentPath = new List<Tile>();
 
